@@ -25,7 +25,7 @@ public class Child :GameAbstruct {
 
 	public 				Child(){ state = (int)STATE.STOP; }		// 'デフォルトコンストラクタ'.
 
-	public override void Awake()
+	public virtual void Awake()
 	{
 		// Zeroing here arms the first-Init check in Init; any non-zero value kept here would stop
 		// Init from ever recording the home position.
@@ -34,16 +34,16 @@ public class Child :GameAbstruct {
 		defaultPos.z = 0;
 	}
 	// 'Use this for initialization'
-	public override void Start () {
+	public virtual void Start () {
 	}
 	
 	// 'Update is called once per frame'
-	public override void Update () {
+	public virtual void Update () {
 		Action();												// '1fでのアクションを設定'
 	}
 
 	// 'なにもしていないときの処理'
-	public override void Action(){
+	public virtual void Action(){
 		if(state == (int)STATE.STOP){							// 'スルーしてOK'.
 			return;
 		}
@@ -81,7 +81,7 @@ public class Child :GameAbstruct {
 	}
 	
 	// 'すべてのアクションを停止する(変数等の位置のリセットはここで)'
-	public override void Init(int index,Vector3 pos){
+	public virtual void Init(int index,Vector3 pos){
 		state = (int)STATE.STOP;								// '状態を停止状態'.
 		myIndex         = index;								// '配列番号の割り当て'.
 		transform.position = pos;								// '基準点を参照'.
@@ -93,7 +93,7 @@ public class Child :GameAbstruct {
 	} 
 	
 	// 'アクション_待機(動作に関係する変数とかAnimFrameとか)'
-	public override void Stop()
+	public virtual void Stop()
 	{
 		_child.hFlip = false;											// '左右の反転を許可'
 		state = (int)STATE.STOP;										// '状態を停止状態'.
@@ -126,12 +126,12 @@ public class Child :GameAbstruct {
 		// instead.
 		_child.PlayCount    = 1;									// '再生回数を設定'.
 		// The callback must be set before Play so a short animation cannot finish unnoticed.
-		_child.AnimationFinished = CallBackStop;					// 'コールバックを設定'.		
+		_child.AnimationFinished = sprite => CallBackStop();					// 'コールバックを設定'.		
 		_child.Play();												// '再生開始'.
 	}
 	
 	// 'アクション_待機(アクション緊急停止)'
-	public override void ForcedStop()
+	public virtual void ForcedStop()
 	{
 		// The position is reset before Stop so the idle animation starts at the home position.
 		transform.position = defaultPos;						// '位置を初期値にする'.
@@ -139,12 +139,12 @@ public class Child :GameAbstruct {
 	}
 
 	// 'アクションの終了を告げる'
-	public override void CallBackStop(){
+	public virtual void CallBackStop(){
 		s2m.EndActionNotice(myIndex);							// 'Manager呼び出し、行動終了を知らせる'.
 	}
 	
 	// 'アクション_移動(基本的な動き移動するだけ、座標はここで)'
-	public override void Move(Vector3 dest){
+	public virtual void Move(Vector3 dest){
 		state            = (int)STATE.MOVE;						// '状態を停止状態'.
 		destPos    		 = dest;								// '移動先の座標'.
 		// 100 is the default speed; the level and index cases below lower it, for example to 5 for
@@ -220,7 +220,7 @@ public class Child :GameAbstruct {
 	}
 
 	// 'アクション_作る(アイス+アイス棒が出来上がるのでそこに乗らないよう)'
-	public override void Collect(Vector3 dest,int anim,float s){
+	public virtual void Collect(Vector3 dest,int anim,float s){
 		// The object is reactivated because CollectStart or EventLaxStart may have hidden it; with
 		// the object inactive, Update would not run the movement.
 		gameObject.SetActiveRecursively(true);						// '表示可'.
@@ -250,14 +250,14 @@ public class Child :GameAbstruct {
 	}
 
 	// 'ハシゴ開始'
-	public override void CollectStart(){
+	public virtual void CollectStart(){
 		// Deactivating stops Update, so Action makes no movement or notices until one of the
 		// activating actions runs again.
 		gameObject.SetActiveRecursively(false);					// '非表示可'.
 	}
 
 	// 'アクション_帰宅(アイスとアイス棒に隠れている)'
-	public override void CollectEnd(Vector3 dest,float s){
+	public virtual void CollectEnd(Vector3 dest,float s){
 		gameObject.SetActiveRecursively(true);					// '表示可'.
 		
 		// The return trip reuses EVENT_LAX so the arrival is reported by ArriveTargetNotice.
@@ -281,7 +281,7 @@ public class Child :GameAbstruct {
 	}
 	
 	// 'アクション_ヤジ(何かのイベントで起きるとき)'
-	public override void EventLax(Vector3 dest,int anim,float s){
+	public virtual void EventLax(Vector3 dest,int anim,float s){
 		gameObject.SetActiveRecursively(true);					// '表示可'.
 		
 		state			 = (int)STATE.EVENT_LAX;				// '状態を停止状態'.
@@ -308,12 +308,12 @@ public class Child :GameAbstruct {
 	}
 	
 	// 'アクション_ヤジ(何かのイベントで起きるとき)'
-	public override void EventLaxStart(){
+	public virtual void EventLaxStart(){
 		gameObject.SetActiveRecursively(false);					// '非表示可'.
 	}
 	
 	// 'アクション_強制停止(イベントが起きたときとめなきゃ行けないときに使う)'
-	public override void EventForce()
+	public virtual void EventForce()
 	{
 		// Action does nothing in this state, so the character stays where it is and sends no
 		// notices until another action changes the state.
@@ -321,19 +321,19 @@ public class Child :GameAbstruct {
 	} 
 	
 	// 'アクション_非表示にする_通常表示に戻す(表示のリセット)'
-	public override void DoActive()
+	public virtual void DoActive()
 	{
 		gameObject.SetActiveRecursively(true);					// '表示可'.
 	} 
 	
 	// 'アクション_非表示にする_通常表示に戻す(表示のリセット)'
-	public override void DoInactive()
+	public virtual void DoInactive()
 	{
 		gameObject.SetActiveRecursively(false);					// '非表示可'.
 	} 
 	
 	// 'アクション_雨がふったときの動き'
-	public override void RainAction()
+	public virtual void RainAction()
 	{
 		// STOP keeps Action from moving the character, so it stays at the home position for the
 		// rain animation. hFlip is not reset here, so a mirror left from an earlier walk stays.
@@ -348,7 +348,7 @@ public class Child :GameAbstruct {
 	} 
 	
 	// 'うさぎだけのアクション(イチゴの台所に居るとき)'
-	public override void DownAction()
+	public virtual void DownAction()
 	{
 		state            = (int)STATE.STOP;						// '状態を停止状態'.
 		
@@ -372,7 +372,7 @@ public class Child :GameAbstruct {
 	} 
 	
 	// 'うさぎだけのアクション(イチゴの台所に居るとき)'
-	public override void WaitAction()
+	public virtual void WaitAction()
 	{
 		state = (int)STATE.STOP;								// '状態を停止状態'.
 		

@@ -155,7 +155,7 @@ public class S2Manager : GameScene
 		InitGame();
 	}
 
-	public override void InitRecomend()
+	public virtual void InitRecomend()
 	{
 		_storelink_view = false;
 		float w = (Screen.width / 640f) * 520f;
@@ -171,7 +171,7 @@ public class S2Manager : GameScene
 		_rect_giraffe = new Rect(_rect_alpaca2.xMin, _rect_alpaca2.yMax, w, h);
 	}
 
-	public override void InitGame()
+	public virtual void InitGame()
 	{
 		lax_event1.SetActiveRecursively(false);
 		lax_event2.SetActiveRecursively(false);
@@ -285,7 +285,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void OpeningEnd()
+	public virtual void OpeningEnd()
 	{
 		if (1 <= PlayerPrefs.GetInt (".PLAYEND", 0))
 			isShowPR = true;
@@ -297,7 +297,7 @@ public class S2Manager : GameScene
 
 
 	// 行動させる
-	public override void SetAction(int i)
+	public virtual void SetAction(int i)
 	{
 		// From level 15 on, some children are gone. They are deactivated here so that recursive
 		// calls from EndActionNotice never move them.
@@ -318,7 +318,7 @@ public class S2Manager : GameScene
 			child[i].Move(field00[target].transform.position);
 	}
 
-	public override void EndActionNotice(int i)
+	public virtual void EndActionNotice(int i)
 	{
 		// State 3 (make) gets no new wander orders; children are inactive then.
 		if(m_state == 0 || m_state == 1 || m_state == 2 || m_state == 4)
@@ -326,7 +326,7 @@ public class S2Manager : GameScene
 	}
 
 	// 次の行動位置をランダムに獲得
-	public override int GetNextPosField0(int i)
+	public virtual int GetNextPosField0(int i)
 	{
 		bool flag = true;
 		int ret = -1;
@@ -463,7 +463,7 @@ public class S2Manager : GameScene
 	}
 
 	// web連携のタッチイベント
-	public override void OnGUI()
+	public virtual void OnGUI()
 	{
 		if(_storelink_view)
 		{
@@ -472,7 +472,7 @@ public class S2Manager : GameScene
 	}
 
 	// 集めるボタン
-	public override void OnBtCollect()
+	public virtual void OnBtCollect()
 	{
 		if(m_state == 0)
 		{
@@ -493,21 +493,21 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void SetMainState(int s)
+	public virtual void SetMainState(int s)
 	{
 		m_state = s;
 		PlayerPrefs.SetInt(".S2MAINSTATE", m_state);
 		PlayerPrefs.Save ();
 	}
 
-	public override void SetSubState(int s)
+	public virtual void SetSubState(int s)
 	{
 		s_state = s;
 		PlayerPrefs.SetInt(".S2SUBSTATE", s_state);
 		PlayerPrefs.Save ();
 	}
 
-	public override void SetCollectGauge(float g)
+	public virtual void SetCollectGauge(float g)
 	{
 		// g is a 0..1 fraction. For example 0.734 gives 73; the hundreds sprite shows "1" only at
 		// 100 or more, else blank.
@@ -533,7 +533,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void SetCollectTime()
+	public virtual void SetCollectTime()
 	{
 		long current = System.DateTime.Now.Ticks;
 		// End time is stored as DateTime ticks, so the gauge keeps advancing while the app is
@@ -544,7 +544,7 @@ public class S2Manager : GameScene
 		PlayerPrefs.Save ();
 	}
 
-	public override float GetProgressTime()
+	public virtual float GetProgressTime()
 	{
 		float slider = GameData.COLLECT_SLIDER_MAX;
 		long current = System.DateTime.Now.Ticks;
@@ -569,7 +569,7 @@ public class S2Manager : GameScene
 	}
 
 	// 全般のタッチ処理
-	public override void OnTouch()
+	public virtual void OnTouch()
 	{
 		if(endingFin && Input.GetMouseButtonDown (0))
 		{
@@ -604,7 +604,7 @@ public class S2Manager : GameScene
 	}
 
 	// イベント発生
-	public override void OnTouchForced()
+	public virtual void OnTouchForced()
 	{
 		GameSounds.PlayBt (audio);
 		forceEvent.SetActiveRecursively(false);
@@ -614,7 +614,7 @@ public class S2Manager : GameScene
 	}
 
 	// 土台
-	public override void OnTouchBase()
+	public virtual void OnTouchBase()
 	{
 		if(GameData.OBJLV == 18)
 			return;
@@ -629,7 +629,7 @@ public class S2Manager : GameScene
 	}
 
 	// ブランコ
-	public override void OnTouchSwing()
+	public virtual void OnTouchSwing()
 	{
 		if(GameData.OBJLV >= 17)
 			return;
@@ -646,7 +646,7 @@ public class S2Manager : GameScene
 	}
 
 	// 風呂桶
-	public override void OnTouchBath()
+	public virtual void OnTouchBath()
 	{
 		if(GameData.OBJLV == 18)
 			return;
@@ -661,7 +661,7 @@ public class S2Manager : GameScene
 	}
 
 	// ソファー
-	public override void OnTouchSofa()
+	public virtual void OnTouchSofa()
 	{
 		// The sofa ignores touches at level 13 and 18. The other objects ignore them only at 18,
 		// or at 17 and above for the swing.
@@ -681,7 +681,7 @@ public class S2Manager : GameScene
 	}
 
 	// 歯磨き用のガラス
-	public override void OnTouchGlass()
+	public virtual void OnTouchGlass()
 	{
 		if(GameData.OBJLV == 18)
 			return;
@@ -695,7 +695,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override int isLadderAnim(int c_id, int t_id)
+	public virtual int isLadderAnim(int c_id, int t_id)
 	{
 		int ret = Animations.C_WALK;
 		if(c_id == 4 && t_id == 3)
@@ -706,7 +706,7 @@ public class S2Manager : GameScene
 	}
 
 	// 子供に集客地点を教える
-	public override void SetTarget(int id)
+	public virtual void SetTarget(int id)
 	{
 		if(s_state == 1)
 			return;
@@ -816,7 +816,7 @@ public class S2Manager : GameScene
 	}
 
 	// 経路に到着したとき
-	public override void ArriveTargetNotice(int i)
+	public virtual void ArriveTargetNotice(int i)
 	{
 		// A route ends either when all ROUTEMAX slots are used or when the next slot is -1.
 		// Checking route_index+1 == ROUTEMAX first keeps the array read from going past index 3.
@@ -850,7 +850,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void AddChild(int id)
+	public virtual void AddChild(int id)
 	{
 		if(id == (int)TARGET.SWING)
 			swing.AddChild(id);
@@ -864,7 +864,7 @@ public class S2Manager : GameScene
 			glass.AddChild(id);
 	}
 
-	public override void ReleaseChild(int id)
+	public virtual void ReleaseChild(int id)
 	{
 		if(id == (int)TARGET.SWING)
 			swing.ReleaseChild();
@@ -878,7 +878,7 @@ public class S2Manager : GameScene
 			glass.ReleaseChild();
 	}
 
-	public override void EventLaxFinish(int id)
+	public virtual void EventLaxFinish(int id)
 	{
 		for(int i = 0; i < GameData.CHILDMAX; i ++)
 		{
@@ -903,7 +903,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void StartCollect()
+	public virtual void StartCollect()
 	{
 		int target = (int)TARGET.FADE;
 		int max = 0;
@@ -938,7 +938,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void FadeNotice (int i)
+	public virtual void FadeNotice (int i)
 	{
 		if(route_index[i]+1 == ROUTEMAX || route_map[start_id[i]][target_id[i]][route_index[i]+1] == -1)
 		{
@@ -968,7 +968,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void CollectFinish()
+	public virtual void CollectFinish()
 	{
 		worker.EndWork();
 		int max = 0;
@@ -997,7 +997,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void SetProgressObj()
+	public virtual void SetProgressObj()
 	{
 		if(collect_bar.sliderValue > 0.18f && collect_bar.sliderValue <= 0.45f)
 			progressObj.renderer.material.mainTexture = Textures.s2_prog_lv[1];
@@ -1014,7 +1014,7 @@ public class S2Manager : GameScene
 	}
 
 	// 子供の採集を終了させて作業させる
-	public override void MakingStart()
+	public virtual void MakingStart()
 	{
 		lax_event1.SetActiveRecursively(false);
 		lax_event2.SetActiveRecursively(false);
@@ -1052,7 +1052,7 @@ public class S2Manager : GameScene
 			CarEffect ();
 	}
 
-	public override void MakeingEndNotice()
+	public virtual void MakeingEndNotice()
 	{
 		PlayerPrefs.SetInt(".OBJECTLV", GameData.OBJLV);
 		PlayerPrefs.SetInt(".SCENARIOLV", GameData.LV);
@@ -1080,7 +1080,7 @@ public class S2Manager : GameScene
 		diary.DispDiary(0);
 	}
 
-	public override void DiaryEndNotice()
+	public virtual void DiaryEndNotice()
 	{
 		ForceEventCheck();
 		// Level 14 plays the sand-storm sequence; EndSandStorm then calls StartChildAction.
@@ -1090,7 +1090,7 @@ public class S2Manager : GameScene
 			StartChildAction();
 	}
 
-	public override void StartChildAction()
+	public virtual void StartChildAction()
 	{
 		for(int i = 0; i < GameData.CHILDMAX; i ++)
 		{
@@ -1166,7 +1166,7 @@ public class S2Manager : GameScene
 	/// <summary>
 	/// START DO INACTIVE 
 	/// </summary>
-	public override void ForcedStopChild(int i)
+	public virtual void ForcedStopChild(int i)
 	{
 		// Only a child with a target has counts to return; idle children are left alone.
 		if(target_id[i] != -1)
@@ -1180,7 +1180,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void EndSandStorm()
+	public virtual void EndSandStorm()
 	{
 		mainMenu.SetActiveRecursively(true);
 		GameSounds.PlayBGM(audio);
@@ -1188,7 +1188,7 @@ public class S2Manager : GameScene
 		StartChildAction();
 	}
 
-	public override void RabitEffect()
+	public virtual void RabitEffect()
 	{
 		lax_event1.SetActiveRecursively(false);
 		lax_event2.SetActiveRecursively(false);
@@ -1215,7 +1215,7 @@ public class S2Manager : GameScene
 		table.DoInactive();
 	}
 
-	public override void BabyEffect()
+	public virtual void BabyEffect()
 	{
 		lax_event1.SetActiveRecursively(false);
 		lax_event2.SetActiveRecursively(false);
@@ -1240,7 +1240,7 @@ public class S2Manager : GameScene
 		table.DoInactive();
 	}
 
-	public override void CarEffect()
+	public virtual void CarEffect()
 	{
 		lax_event1.SetActiveRecursively(false);
 		lax_event2.SetActiveRecursively(false);
@@ -1268,7 +1268,7 @@ public class S2Manager : GameScene
 		ghost.StartRun();
 	}
 
-	public override void SetDaytime()
+	public virtual void SetDaytime()
 	{
 		_tree.Animation = _treeAnim;
 		_leaf.Animation = _leafAnim;
@@ -1281,7 +1281,7 @@ public class S2Manager : GameScene
 		objTrShadow.SetActiveRecursively(true);
 	}
 
-	public override void SetNight()
+	public virtual void SetNight()
 	{
 		// 木アニメーション
 		_tree.Animation = Animations.tree_night;
@@ -1324,7 +1324,7 @@ public class S2Manager : GameScene
 		_shadow_night.Pause ();
 	}
 
-	public override void SetStorm()
+	public virtual void SetStorm()
 	{
 		// 木アニメーション
 		_tree.Animation = Animations.tree_night;
@@ -1366,7 +1366,7 @@ public class S2Manager : GameScene
 		_shadow_night.Play ();
 	}
 
-	public override void SetDown()
+	public virtual void SetDown()
 	{
 		// 木アニメーション
 		_tree.Animation = Animations.LoadTreeDown();
@@ -1401,7 +1401,7 @@ public class S2Manager : GameScene
 		_shadow_night.Play ();
 	}
 
-	public override void ChangeObjLevel()
+	public virtual void ChangeObjLevel()
 	{
 		@base.ChnageLevel();
 		roof.ChnageLevel();
@@ -1457,7 +1457,7 @@ public class S2Manager : GameScene
 
 	}
 
-	public override void MakeObj()
+	public virtual void MakeObj()
 	{
 		@base.MakingObject();
 		roof.MakingObject();
@@ -1479,7 +1479,7 @@ public class S2Manager : GameScene
 		table.MakingObject();
 	}
 
-	public override void ForceEventCheck()
+	public virtual void ForceEventCheck()
 	{
 		int event_id = PlayerPrefs.GetInt(".F_EVENT_ID", 0);
 		// The key is built from the scenario level: ".F_EVENT_DONE" + LV. If that level's event is
@@ -1502,7 +1502,7 @@ public class S2Manager : GameScene
 		_btCollect.Animation = Animations.p_notouch;
 	}
 
-	public override void ForceEventStart()
+	public virtual void ForceEventStart()
 	{
 		int event_id = PlayerPrefs.GetInt(".F_EVENT_ID", 0);
 		s_state = (int)SUB_STATE.EVENT;
@@ -1540,7 +1540,7 @@ public class S2Manager : GameScene
 		}
 	}
 
-	public override void ForceEventEndNotice()
+	public virtual void ForceEventEndNotice()
 	{
 		int event_id = PlayerPrefs.GetInt(".F_EVENT_ID", 0);
 		// Advance the event counter and mark this scenario level's event as done before the diary
@@ -1561,14 +1561,14 @@ public class S2Manager : GameScene
 	}
 
 	// ALPACAボタンでリンクを表示する
-	public override void OnBtSound()
+	public virtual void OnBtSound()
 	{
 		GameSounds.PlayBt (audio);
 		ShowRecommendApps ();
 	}
 
 	// ALPACAおすすめアプリを表示する
-	public override void ShowRecommendApps()
+	public virtual void ShowRecommendApps()
 	{
 		AlpacaDisp();
 		_texture = Textures.bt_event;
@@ -1576,7 +1576,7 @@ public class S2Manager : GameScene
 	}
 
 	// ボタンを無効化する
-	public override void AlpacaDisp()
+	public virtual void AlpacaDisp()
 	{
 		btDiary.isEnabled = false;
 		btShare.isEnabled = false;
@@ -1584,7 +1584,7 @@ public class S2Manager : GameScene
 		btCollect.isEnabled = false;
 	}
 
-	public override void AlpacaUnDisp()
+	public virtual void AlpacaUnDisp()
 	{		
 		btDiary.isEnabled = true;
 		btShare.isEnabled = true;
@@ -1592,17 +1592,17 @@ public class S2Manager : GameScene
 		btCollect.isEnabled = true;
 	}
 
-	public override void RequestURLAlpaca()
+	public virtual void RequestURLAlpaca()
 	{
 		Application.OpenURL ("market://details?id=com.Renlevel.Alpaka");
 	}
 
-	public override void RequestURLAlpaca2()
+	public virtual void RequestURLAlpaca2()
 	{
 		Application.OpenURL("market://details?id=com.Renlevel.Alpaka2");
 	}
 
-	public override void RequestURLGiraffe()
+	public virtual void RequestURLGiraffe()
 	{
 		Application.OpenURL("market://details?id=com.Renlevel.Giraffe");
 	}
@@ -1610,7 +1610,7 @@ public class S2Manager : GameScene
 	/// <summary>
 	/// EV END
 	/// </summary>
-	public override void EndingFin()
+	public virtual void EndingFin()
 	{
 		PlayerPrefs.SetInt(".SCENARIOLV", 0);
 		PlayerPrefs.SetInt(".OBJECTLV", 0);
@@ -1656,7 +1656,7 @@ public class S2Manager : GameScene
 	/// <summary>
 	/// ツイートボタン
 	/// </summary>
-	public override void OnBtShare()
+	public virtual void OnBtShare()
 	{
 		GameSounds.PlayBt (audio);
 		if(GameData.SYSTEMLANG == GameData.LANG_JP)
@@ -1665,7 +1665,7 @@ public class S2Manager : GameScene
 			RequestTweet(GameData.SHARE_STRING_EN);
 	}
 
-	public override void RequestTweet(string text)
+	public virtual void RequestTweet(string text)
 	{
 		string capName = "screenshot.png";
 		// CaptureScreenshot writes the file asynchronously, so the file at that path may not exist
@@ -1679,7 +1679,7 @@ public class S2Manager : GameScene
 	/// エンディング
 	/// </summary>
 	/// <returns>The ending.</returns>
-	public override IEnumerator StartEnding()
+	public virtual IEnumerator StartEnding()
 	{
 		lax_event1.SetActiveRecursively(false);
 		lax_event2.SetActiveRecursively(false);
@@ -1844,7 +1844,7 @@ public class S2Manager : GameScene
 		GameSounds.PlayQwake (audio);
 	}
 
-	public override IEnumerator EndAnim2()
+	public virtual IEnumerator EndAnim2()
 	{
 		// ゾンビ顕現
 		ghost.StartAll3();
@@ -1878,7 +1878,7 @@ public class S2Manager : GameScene
 		StartCoroutine(EndAnim3());
 	}
 
-	public override IEnumerator EndAnim3()
+	public virtual IEnumerator EndAnim3()
 	{
 		yield return new WaitForSeconds(1f);
 		es4 = (SsAnimation)Resources.Load ("export/assets/endrole_scene4_ssa");
@@ -1941,11 +1941,11 @@ public class S2Manager : GameScene
 
 	}
 
-	public override void EndAnim4()
+	public virtual void EndAnim4()
 	{
 		StartCoroutine(StartEndAnim4());
 	}
-	public override IEnumerator StartEndAnim4()
+	public virtual IEnumerator StartEndAnim4()
 	{
 		// 最終回
 		ending.Animation = es3;
@@ -1965,11 +1965,11 @@ public class S2Manager : GameScene
 		ending.Play ();
 	}
 	
-	public override void EndAnim5()
+	public virtual void EndAnim5()
 	{
 		StartCoroutine(StartEndAnim5());
 	}
-	public override IEnumerator StartEndAnim5()
+	public virtual IEnumerator StartEndAnim5()
 	{
 		// ラスト3
 		ending.Animation = es5;
@@ -1988,11 +1988,11 @@ public class S2Manager : GameScene
 		ending.Play ();
 	}
 	
-	public override void EndAnim6()
+	public virtual void EndAnim6()
 	{
 		StartCoroutine(StartEndAnim6());
 	}
-	public override IEnumerator StartEndAnim6()
+	public virtual IEnumerator StartEndAnim6()
 	{	
 		// ラスト4
 		ending.Animation = es7;
@@ -2022,11 +2022,11 @@ public class S2Manager : GameScene
 		
 	}
 
-	public override void EndAnim7()
+	public virtual void EndAnim7()
 	{
 		StartCoroutine(StartEndAnim7());
 	}
-	public override IEnumerator StartEndAnim7()
+	public virtual IEnumerator StartEndAnim7()
 	{
 		yield return new WaitForSeconds(4f);
 		effect.DispEndingText02Anim(10);
@@ -2054,7 +2054,7 @@ public class S2Manager : GameScene
 		endingFin = true;
 	}
 
-	public override void StartTreeDestroy()
+	public virtual void StartTreeDestroy()
 	{
 		// 木アニメーション
 		_tree.Animation = Animations.LoadTreeDestroy();
@@ -2088,17 +2088,17 @@ public class S2Manager : GameScene
 		objLeafF.SetActiveRecursively(false);
 	}
 
-	public override void E_Play_Field()
+	public virtual void E_Play_Field()
 	{
 
 	}
 
-	public override void E_Pause_Field()
+	public virtual void E_Pause_Field()
 	{
 
 	}
 
-	public override void E_SetStorm()
+	public virtual void E_SetStorm()
 	{
 		// These swaps write GameData.OBJLV directly, to 18 or 0, so ChangeObjLevel shows storm or
 		// daytime visuals.
@@ -2112,7 +2112,7 @@ public class S2Manager : GameScene
 		ghost.Active();
 	}
 	
-	public override void E_SetDaytime()
+	public virtual void E_SetDaytime()
 	{
 		objLeafF.SetActiveRecursively(true);
 		// Writes GameData.OBJLV directly; EndingFin resets it to 0 when the ending is finished.
@@ -2129,7 +2129,7 @@ public class S2Manager : GameScene
 		}
 	}
 	
-	public override void E_SetDown()
+	public virtual void E_SetDown()
 	{
 		for(int i = 0; i < GameData.CHILDMAX; i ++)
 			child[i].DoInactive();
