@@ -89,6 +89,7 @@ public class Host
                 go.GetComponent<UIButton>() is UIButton button && !button.isEnabled ? "disabled" : null,
                 go.animation?.playing is string clip ? "playing " + clip : null,
                 go.GetComponent<ParticleSystem>()?.isPlaying == true ? "particles" : null,
+                go.GetComponent<Collider>() != null ? "touch" : null,
             }.Where(p => p != null).ToList();
             var audio = go.GetComponent<AudioSource>();
             if (audio != null)

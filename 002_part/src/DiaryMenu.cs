@@ -62,6 +62,8 @@ public class DiaryMenu : MonoBehaviour
 	{
 		GameSounds.PlayBt (s2m.audio);
 		panel.SetActiveRecursively(false);
+		// MakingStart disables the diary button while building; the diary hands it back here.
+		s2m.btDiary.isEnabled = true;
 		if(notice)
 		{
 			notice = false;
