@@ -199,7 +199,6 @@ public static class Scene2
         s.endwall.AddComponent<Animation>().AddClip("endwall", 3f);
         s.objParticle = Obj("particle", 0, 0, -4);
         s.endparticle = s.objParticle.AddComponent<ParticleSystem>();
-        s.mc = GameObject.Find("Main Camera");
         return root;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the SpriteStudio plug-in (SsSprite, SsAnimation, SsAssetDatabase): a clip is blank, with a
-// fixed frame count and rate, and a sprite really plays it frame by frame.
+// Stand-in for the SpriteStudio plug-in (SsSprite, SsAnimation, SsAssetDatabase): a clip is blank, 30
+// frames at 30 a second unless its placeholder gives its last frame, and a sprite plays it frame by frame.
 using UnityEngine;
 
 public class SsAnimation : Object

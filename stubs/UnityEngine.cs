@@ -96,7 +96,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public Renderer renderer => gameObject.renderer;
         public Animation animation => gameObject.animation;
         public AudioSource audio => gameObject.audio;
     }
@@ -390,7 +389,8 @@ namespace UnityEngine
             {
                 case ".png": asset = new Texture2D(); break;
                 case ".wav": asset = new AudioClip(); break;
-                case ".asset": asset = new SsAnimation(); break;
+                // A clip's placeholder may hold its last frame where the clip is longer than the default.
+                case ".asset": asset = int.TryParse(File.ReadAllText(file), out var end) ? new SsAnimation { EndFrame = end } : new SsAnimation(); break;
                 default: return null;
             }
             asset.name = Path.GetFileNameWithoutExtension(file);
