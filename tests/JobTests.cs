@@ -164,10 +164,17 @@ public class JobTests
     [Fact]
     public void LevelScenes_NightRainNightRainAndStorm()
     {
-        using (var play = new Play(".INITGAME=1 .SCENARIOLV=9 .OBJECTLV=15"))
+        using (var play = new Play(".INITGAME=1 .SCENARIOLV=9 .OBJECTLV=15 .S2MAINSTATE=2 " + EVENTS_DONE_TO_7))
         {
             Assert.Equal("land_night", Play.Texture("land"));
             Assert.Equal("ghost_baby_ssa", Play.Clip(play.s2m.ghost._ghost));
+            // Building level 16: the sand is a one-shot and goes away by itself.
+            play.host.Press("btCollect");
+            play.host.Wait(3);
+            play.host.Press("btClose");
+            Assert.True(play.s2m.effect.sand[1].activeSelf);
+            play.host.Wait(3.5f);
+            Assert.False(play.s2m.effect.sand[1].activeSelf);
         }
         using (var play = new Play(".INITGAME=1 .SCENARIOLV=9 .OBJECTLV=16"))
         {

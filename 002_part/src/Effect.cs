@@ -24,6 +24,7 @@ public class Effect : MonoBehaviour
 	public float timer;
 	public float OPENING_TIME = 3f;
 	public float SANDSTORM_TIME = 3f;
+	public int sandShot;
 
 	// 開始演出
 	public virtual void StartOpening()
@@ -89,7 +90,16 @@ public class Effect : MonoBehaviour
 
 	public virtual void SandStormOneShot(int n)
 	{
+		StartCoroutine(StartSandStormOneShot(n, ++sandShot));
+	}
+
+	// 一回きり: 後の一回が始まっていれば、その表示は消さない
+	public virtual IEnumerator StartSandStormOneShot(int n, int shot)
+	{
 		sand[n].SetActiveRecursively(true);
+		yield return new WaitForSeconds(SANDSTORM_TIME);
+		if(shot == sandShot)
+			sand[n].SetActiveRecursively(false);
 	}
 
 	public virtual void SandStormOneShotEnd()
