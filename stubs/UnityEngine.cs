@@ -330,8 +330,13 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 
-        // No renderer here: the request is only shown.
-        public static void CaptureScreenshot(string filename) { Console.WriteLine("CaptureScreenshot " + filename); }
+        // No renderer here: the request is shown and an empty file stands for the picture.
+        public static void CaptureScreenshot(string filename)
+        {
+            Console.WriteLine("CaptureScreenshot " + filename);
+            Directory.CreateDirectory(persistentDataPath);
+            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new byte[0]);
+        }
     }
 
     // Saved as one "key=value" a line in prefs.txt under Application.persistentDataPath.

@@ -1660,18 +1660,21 @@ public class S2Manager : GameScene
 	{
 		GameSounds.PlayBt (audio);
 		if(GameData.SYSTEMLANG == GameData.LANG_JP)
-			RequestTweet(GameData.SHARE_STRING);
+			StartCoroutine(RequestTweet(GameData.SHARE_STRING));
 		else
-			RequestTweet(GameData.SHARE_STRING_EN);
+			StartCoroutine(RequestTweet(GameData.SHARE_STRING_EN));
 	}
 
-	public virtual void RequestTweet(string text)
+	public virtual IEnumerator RequestTweet(string text)
 	{
 		string capName = "screenshot.png";
-		// CaptureScreenshot writes the file asynchronously, so the file at that path may not exist
-		// yet when the tweet request is made.
+		// CaptureScreenshot writes the file asynchronously: the last one is removed first and the
+		// tweet waits until the new file is there.
+		System.IO.File.Delete(Application.persistentDataPath + "/" + capName);
 		Application.CaptureScreenshot(capName);
 		string CapPass = Application.persistentDataPath + "/" + capName;
+		while(!System.IO.File.Exists(CapPass))
+			yield return null;
 		WebMediator.DoTweet(text, CapPass);
 	}
 
