@@ -40,9 +40,8 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("dispSelfAds");
-        // Only the activity reference is disposed here; the UnityPlayer class handle is left for
-        // the garbage collector.
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
 
     private static void RemoveAdSelf ()
@@ -51,6 +50,7 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("removeSelfAds");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
 
     /// <summary>
@@ -69,6 +69,7 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("showAppC");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
 
     public static void PreloadNendWeb ()
@@ -77,6 +78,7 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("preloadNendWebView");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
 
     public static void ShowNendWeb() {
@@ -84,12 +86,14 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("dispNendWebView");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
     public static void RemoveNendWeb() {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("removeNendWebView");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
     /// <summary>
     /// Both strings are passed to doTweet in this order, so the Java side must take (text, path).
@@ -99,6 +103,7 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("doTweet",tweet,path);
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
 
     public static void Quit ()
@@ -107,18 +112,21 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("quit");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
     public static void ShowWeb2() {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("dispWebView2");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
     public static void RemoveWeb2() {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("removeWebView2");
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
 
     public static void SaveGallery(string path) {
@@ -126,6 +134,7 @@ public class WebMediator : MonoBehaviour {
         AndroidJavaObject obj_Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         obj_Activity.Call ("doSaveGallery",path);
         obj_Activity.Dispose ();
+        jc.Dispose ();
     }
 
     public static void ShowInterstitial(){
