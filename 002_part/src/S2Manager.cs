@@ -1670,9 +1670,9 @@ public class S2Manager : GameScene
 		string capName = "screenshot.png";
 		// CaptureScreenshot writes the file asynchronously: the last one is removed first and the
 		// tweet waits until the new file is there.
-		System.IO.File.Delete(Application.persistentDataPath + "/" + capName);
-		Application.CaptureScreenshot(capName);
 		string CapPass = Application.persistentDataPath + "/" + capName;
+		System.IO.File.Delete(CapPass);
+		Application.CaptureScreenshot(capName);
 		while(!System.IO.File.Exists(CapPass))
 			yield return null;
 		WebMediator.DoTweet(text, CapPass);
