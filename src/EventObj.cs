@@ -37,7 +37,7 @@ public class EventObj : MonoBehaviour
 	/// <summary>
 	/// Shows the object only when a level animation exists for ObjId at the current level.
 	/// </summary>
-	public virtual void ChnageLevel()
+	public virtual void ChangeLevel()
 	{
 		if (Animations.GetAnimObjLevel(ObjId) != null)
 		{
@@ -55,8 +55,8 @@ public class EventObj : MonoBehaviour
 	/// </summary>
 	public virtual void MakingObject()
 	{
-		var level = Animations.GetAnimObjMake(ObjId);
-		if (level != null)
+		var anim = Animations.GetAnimObjMake(ObjId);
+		if (anim != null)
 		{
 			// At object levels 2 and 3 the object is pushed 2 along z while building; MakingEnd
 			// pulls it back by the same amount.
@@ -65,7 +65,7 @@ public class EventObj : MonoBehaviour
 				this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z + 2);
 			}
 			this.gameObject.SetActiveRecursively(true);
-			_eventObj.Animation = level;
+			_eventObj.Animation = anim;
 			_eventObj.AnimFrame = 0;
 			_eventObj.StartFrame = 0;
 			_eventObj.PlayCount = 1;

@@ -14,7 +14,7 @@ public class GameSounds : MonoBehaviour
     [System.NonSerialized]
     public static AudioClip normalrain = null;
     [System.NonSerialized]
-    public static AudioClip end = null;
+    public static AudioClip sandLong = null;
     [System.NonSerialized]
     public static AudioClip qwake = null;
     [System.NonSerialized]
@@ -115,12 +115,10 @@ public class GameSounds : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(".SOUNDDISABLE", 0) == 0)
         {
-            // The long sand clip is cached in the field named end, not in sand, which holds the
-            // short clip.
-            if (end == null)
-                end = (AudioClip)Resources.Load("Sounds/sand_l");
+            if (sandLong == null)
+                sandLong = (AudioClip)Resources.Load("Sounds/sand_l");
             a.Stop();
-            Play(a, end);
+            Play(a, sandLong);
         }
     }
 

@@ -764,14 +764,14 @@ public class S2Manager : GameScene
 			// with no child reassigned.
 			while(!judge)
 			{
-				int beki = 0;
+				int first = 0;
 				if(GameData.OBJLV < 14)
-					beki = 0;
+					first = 0;
 				else if(GameData.OBJLV == 14 || GameData.OBJLV == 15)
-					beki = 3;
+					first = 3;
 				else
-					beki = 4;
-				i = UnityEngine.Random.Range(beki, max);
+					first = 4;
+				i = UnityEngine.Random.Range(first, max);
 				if(target_id[i] != id && current_id[i] != id)
 				{
 					// A child caught mid-ladder is snapped to the ladder end on the side the new
@@ -1403,17 +1403,17 @@ public class S2Manager : GameScene
 
 	public virtual void ChangeObjLevel()
 	{
-		@base.ChnageLevel();
-		roof.ChnageLevel();
-		base_shadow.ChnageLevel();
-		bath.ChnageLevel();
-		box.ChnageLevel();
-		fence.ChnageLevel();
-		glass.ChnageLevel();
-		ladder.ChnageLevel();
-		sofa.ChnageLevel();
-		swing.ChnageLevel();
-		table.ChnageLevel();
+		@base.ChangeLevel();
+		roof.ChangeLevel();
+		base_shadow.ChangeLevel();
+		bath.ChangeLevel();
+		box.ChangeLevel();
+		fence.ChangeLevel();
+		glass.ChangeLevel();
+		ladder.ChangeLevel();
+		sofa.ChangeLevel();
+		swing.ChangeLevel();
+		table.ChangeLevel();
 
 		// Level 18 uses storm visuals, 15–17 night, and lower levels daytime.
 		if(GameData.OBJLV == 18)
