@@ -352,14 +352,7 @@ public class Child :GameAbstruct {
 	{
 		state            = (int)STATE.STOP;						// '状態を停止状態'.
 		
-		// Fixed scene coordinates; each step rebuilds the vector because transform.position
-		// returns a copy whose fields cannot be assigned.
-		float px = 185;											// '位置を決定'.
-		transform.position = new Vector3(px,transform.position.y,transform.position.z);  
-		float py = -122;										// '位置を決定'.
-		transform.position = new Vector3(transform.position.x,py,transform.position.z);  
-		float pz = 57;											// '位置を決定'.
-		transform.position = new Vector3(transform.position.x,transform.position.y,pz);  
+		transform.position = new Vector3(185,-122,57);			// '位置を決定'.
 		
 		_child.hFlip = false;									// '左右の反転を許可'
 		_child.Animation    = Animations.LoadRabitDown(); 		// 'レイアウトを設定'.
@@ -376,12 +369,7 @@ public class Child :GameAbstruct {
 	{
 		state = (int)STATE.STOP;								// '状態を停止状態'.
 		
-		float px = 49;											// '位置を決定'.
-		transform.position = new Vector3(px,transform.position.y,transform.position.z);  
-		float py = -164;										// '位置を決定'.
-		transform.position = new Vector3(transform.position.x,py,transform.position.z);  
-		float pz = 57;											// '位置を決定'.
-		transform.position = new Vector3(transform.position.x,transform.position.y,pz);  
+		transform.position = new Vector3(49,-164,57);			// '位置を決定'.
 		
 		_child.hFlip = false;									// '左右の反転を許可'
 		_child.Animation    = Animations.LoadBabyStop2(); 		// 'レイアウトを設定'.

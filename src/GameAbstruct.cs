@@ -9,12 +9,8 @@ public class GameAbstruct : MonoBehaviour
 	/// </summary>
 	public  virtual GameObject GetRaycastObj(Camera c, Vector2 pos)
 	{
-		RaycastHit emptyHit;
-		emptyHit = default(RaycastHit);
 		RaycastHit raycastHit;
-		raycastHit = emptyHit;
-		Ray ray;
-		ray = c.ScreenPointToRay(pos);
+		Ray ray = c.ScreenPointToRay(pos);
 		return Physics.Raycast(ray, out raycastHit) ? raycastHit.collider.gameObject : null;
 	}
 }

@@ -328,16 +328,14 @@ public class S2Manager : GameScene
 	// 次の行動位置をランダムに獲得
 	public virtual int GetNextPosField0(int i)
 	{
-		bool flag = true;
 		int ret = -1;
 		int num = 0;
 		bool judge = true;
-		int judge_num = 0;
 		// Loops until judge becomes false. Each pass has a 1-in-3 chance of keeping the current
 		// spot; otherwise it picks a random field cell and accepts it only if the cell is free or
 		// already held by this child. If all other cells are taken, only the stay branch can end
 		// the loop.
-		while(judge == flag)
+		while(judge)
 		{
 			if(UnityEngine.Random.Range(0, 3) == 0)
 			{
@@ -378,27 +376,23 @@ public class S2Manager : GameScene
 		{
 			if (Input.GetMouseButtonUp(0))
 			{
-				var mousePos1 = Input.mousePosition.x;
-				var mousePos2 = Screen.height;
-				Vector3 mousePos3;
-				var mousePos4 = Input.mousePosition;
 				// Input.mousePosition has its origin at the bottom left, while GUI Rects use the
 				// top left, so y is flipped before the hit tests.
-				mousePos3 = new Vector3 (mousePos1, mousePos2-mousePos4.y);
-				if (_rect_back.Contains(mousePos3))
+				Vector3 mousePos = new Vector3 (Input.mousePosition.x, Screen.height-Input.mousePosition.y);
+				if (_rect_back.Contains(mousePos))
 				{
 					GameSounds.PlayBt (audio);
 					_texture = null;
 					_storelink_view = false;
 					AlpacaUnDisp();
 				}
-				else if (_rect_alpaca.Contains(mousePos3))
+				else if (_rect_alpaca.Contains(mousePos))
 				{
 					RequestURLAlpaca();
-				}else if (_rect_alpaca2.Contains(mousePos3))
+				}else if (_rect_alpaca2.Contains(mousePos))
 				{
 					RequestURLAlpaca2();
-				}else if (_rect_giraffe.Contains(mousePos3))
+				}else if (_rect_giraffe.Contains(mousePos))
 				{
 					RequestURLGiraffe();
 				}
@@ -1869,12 +1863,9 @@ public class S2Manager : GameScene
 		// 最終回
 		yield return new WaitForSeconds(2f);
 		mc.animation.Stop();
-		var _position = 0;
-		var _transform = mc.transform.position;
-		var _y = _position;
-		var _result = _transform;
-		_result.y = _y;
-		mc.transform.position = _result;
+		Vector3 position = mc.transform.position;
+		position.y = 0;
+		mc.transform.position = position;
 		endparticle.Pause();
 		objParticle.SetActiveRecursively(false);
 		effect.DelRain();
