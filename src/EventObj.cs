@@ -96,9 +96,9 @@ public class EventObj : MonoBehaviour
 		_eventObj.PlayCount = 0;
 		_eventObj.AnimationFinished = null;
 
-		// Object 8 animates only at object level 18; object 9 is held paused only at object level
+		// The sofa animates only at object level 18; the swing is held paused only at object level
 		// 17.
-		if (ObjId == 8)
+		if (ObjId == (int)Animations.OBJID.SOFA)
 		{
 			if (GameData.OBJLV == 18)
 			{
@@ -109,7 +109,7 @@ public class EventObj : MonoBehaviour
 				_eventObj.Pause();
 			}
 	    }
-		else if (ObjId == 9)
+		else if (ObjId == (int)Animations.OBJID.SWING)
 		{
 			if (GameData.OBJLV == 17)
 			{

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class GameManager : MonoBehaviour
 {
-    public int gm_state = 1;
+    public int gm_state = (int)GM_STATE.SCENE1;
     public GameObject gm_scene;
 
     public virtual void Start()
@@ -52,7 +52,7 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt(".F_EVENT_ID", 0);
         // Clears event flags 0 through 10; Start sets 0, 3, 5, 8 and 9 back to done on the next
         // launch.
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < GameData.LVMAX; i++)
             PlayerPrefs.SetInt(".F_EVENT_DONE" + i, 0);
         //システム確認(1回だけ閲覧するアテンション等)
         PlayerPrefs.SetInt(".L_ATENTION5", 0);
@@ -124,7 +124,7 @@ public class GameManager : MonoBehaviour
     {
         Textures.LoadScene2();
         Animations.LoadScene2();
-        createScene(2);
+        createScene((int)GM_STATE.SCENE2);
     }
 
     /// <summary>

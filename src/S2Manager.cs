@@ -188,24 +188,24 @@ public class S2Manager : GameScene
 		_bg_b_treeAnim = _bg_b_tree.Animation;
 		tex_land = (Texture2D)objLand.renderer.material.mainTexture;
 		m_state = PlayerPrefs.GetInt (".S2MAINSTATE", 0);
-		s_state = 0;
+		s_state = (int)SUB_STATE.NOTHING;
 		collect_bar.sliderValue = 0;
 
 		// GHOST
 		ghost.StopRun();
 
 		// 出荷するとき
-		if(m_state == 3)
-			m_state = 2;
+		if(m_state == (int)MAIN_STATE.MAKE)
+			m_state = (int)MAIN_STATE.COLLECTEND;
 		// 完成したけど、まだ完成してないとき
-		if(m_state == 4 && GameData.OBJLV != GameData.OBJLVMAX)
-			m_state = 2;
+		if(m_state == (int)MAIN_STATE.NOTOUCH && GameData.OBJLV != GameData.OBJLVMAX)
+			m_state = (int)MAIN_STATE.COLLECTEND;
 
-		if(m_state == 0)
+		if(m_state == (int)MAIN_STATE.NEUTRAL)
 		{
 			_btCollect.Animation = Animations.p_start;
 		}
-		else if(m_state == 1)
+		else if(m_state == (int)MAIN_STATE.COLLECT)
 		{
 			_btCollect.Animation = Animations.p_work;
 			string endTime = PlayerPrefs.GetString (".COLLECT_ENDTIME");
@@ -218,12 +218,12 @@ public class S2Manager : GameScene
 			// Collection that finished while the app was closed switches straight to state 2.
 			if(collect_bar.sliderValue == GameData.COLLECT_SLIDER_MAX)
 			{
-				SetMainState(2);
+				SetMainState((int)MAIN_STATE.COLLECTEND);
 				// ボタンを変更
 				_btCollect.Animation = Animations.p_make;
 			}
 		}
-		else if(m_state == 2)
+		else if(m_state == (int)MAIN_STATE.COLLECTEND)
 		{
 			_btCollect.Animation = Animations.p_make;
 			collect_bar.sliderValue = 1;
@@ -237,13 +237,13 @@ public class S2Manager : GameScene
 		for(int i = 0; i < GameData.CHILDMAX; i ++)
 			child[i].Init(i, field00[childPos[i]].transform.position);
 
-		if(m_state == 0 || m_state == 2 || m_state == 4)
+		if(m_state == (int)MAIN_STATE.NEUTRAL || m_state == (int)MAIN_STATE.COLLECTEND || m_state == (int)MAIN_STATE.NOTOUCH)
 		{
 			for(int i = 0; i < GameData.CHILDMAX; i ++)
 				SetAction(i);
 			ghost.StartRun();
 		}
-		else if(m_state == 1)
+		else if(m_state == (int)MAIN_STATE.COLLECT)
 		{
 			// While collecting, only PLAYERMAX children wander; StartCollect then sends the rest
 			// off to collect.
@@ -321,7 +321,7 @@ public class S2Manager : GameScene
 	public virtual void EndActionNotice(int i)
 	{
 		// State 3 (make) gets no new wander orders; children are inactive then.
-		if(m_state == 0 || m_state == 1 || m_state == 2 || m_state == 4)
+		if(m_state == (int)MAIN_STATE.NEUTRAL || m_state == (int)MAIN_STATE.COLLECT || m_state == (int)MAIN_STATE.COLLECTEND || m_state == (int)MAIN_STATE.NOTOUCH)
 			SetAction(i);
 	}
 
@@ -399,12 +399,12 @@ public class S2Manager : GameScene
 			}
 		}
 		// 待機状態
-		if(m_state == 0)
+		if(m_state == (int)MAIN_STATE.NEUTRAL)
 		{
 
 		}
 		// 作り中
-		else if(m_state == 1)
+		else if(m_state == (int)MAIN_STATE.COLLECT)
 		{
 			// ゲージを上げる
 			collect_bar.sliderValue = GetProgressTime();
@@ -417,18 +417,18 @@ public class S2Manager : GameScene
 			{
 				// 採集終了
 				CollectFinish();
-				SetMainState(2);
+				SetMainState((int)MAIN_STATE.COLLECTEND);
 				// ボタンを変更
 				_btCollect.Animation = Animations.p_make;
 			}
 		}
 		// 出し中
-		else if(m_state == 2)
+		else if(m_state == (int)MAIN_STATE.COLLECTEND)
 		{
 			// うごきはbtn処理
 		}
 		// 出荷中
-		else if(m_state == 3)
+		else if(m_state == (int)MAIN_STATE.MAKE)
 		{
 			// 封筒を手放す
 			if(collect_bar.sliderValue > 0)
@@ -468,21 +468,21 @@ public class S2Manager : GameScene
 	// 集めるボタン
 	public virtual void OnBtCollect()
 	{
-		if(m_state == 0)
+		if(m_state == (int)MAIN_STATE.NEUTRAL)
 		{
 			GameSounds.PlayBt (audio);
 			SetCollectTime();
 			_btCollect.Animation = Animations.p_work;
 			// 集める開始
-			SetMainState(1);
+			SetMainState((int)MAIN_STATE.COLLECT);
 			timer = 0;
 			StartCollect();
 		}
-		else if(m_state == 2)
+		else if(m_state == (int)MAIN_STATE.COLLECTEND)
 		{
 			GameSounds.PlayBt (audio);
 			// 出荷作業
-			SetMainState(3);
+			SetMainState((int)MAIN_STATE.MAKE);
 			_btCollect.Animation = Animations.p_notouch;
 		}
 	}
@@ -571,9 +571,9 @@ public class S2Manager : GameScene
 			EndingFin();
 		}
 		// No touches during the make phase or during a forced event.
-		if(m_state == 3)
+		if(m_state == (int)MAIN_STATE.MAKE)
 			return;
-		if(s_state == 1)
+		if(s_state == (int)SUB_STATE.EVENT)
 			return;
 		if(Input.GetMouseButtonDown (0))
 		{
@@ -615,7 +615,7 @@ public class S2Manager : GameScene
 		if(GameData.LV >= 5)
 		{
 			GameSounds.PlayBt (audio);
-			SetTarget(1);
+			SetTarget((int)TARGET.BASE);
 			lax_event1.SetActiveRecursively(false);
 			PlayerPrefs.SetInt(".L_ATENTION5", 1);
 			PlayerPrefs.Save ();
@@ -632,7 +632,7 @@ public class S2Manager : GameScene
 		if(GameData.LV >= 6 && 1 == PlayerPrefs.GetInt (".F_EVENT_DONE6", 0) )
 		{
 			GameSounds.PlayBt (audio);
-			SetTarget(8);
+			SetTarget((int)TARGET.SWING);
 			lax_event2.SetActiveRecursively(false);
 			PlayerPrefs.SetInt(".L_ATENTION6", 1);
 			PlayerPrefs.Save ();
@@ -647,7 +647,7 @@ public class S2Manager : GameScene
 		if(GameData.LV >= 7 && 1 == PlayerPrefs.GetInt (".F_EVENT_DONE7", 0))
 		{
 			GameSounds.PlayBt (audio);
-			SetTarget(5);
+			SetTarget((int)TARGET.BATH);
 			lax_event3.SetActiveRecursively(false);
 			PlayerPrefs.SetInt(".L_ATENTION7_1", 1);
 			PlayerPrefs.Save ();
@@ -667,7 +667,7 @@ public class S2Manager : GameScene
 		if(GameData.LV >= 7 && 1 == PlayerPrefs.GetInt (".F_EVENT_DONE7", 0))
 		{
 			GameSounds.PlayBt (audio);
-			SetTarget(7);
+			SetTarget((int)TARGET.SOFA);
 			lax_event4.SetActiveRecursively(false);
 			PlayerPrefs.SetInt(".L_ATENTION7_2", 1);
 			PlayerPrefs.Save ();
@@ -682,7 +682,7 @@ public class S2Manager : GameScene
 		if(GameData.LV >= 8)
 		{
 			GameSounds.PlayBt (audio);
-			SetTarget(2);
+			SetTarget((int)TARGET.GLASS);
 			lax_event5.SetActiveRecursively(false);
 			PlayerPrefs.SetInt(".L_ATENTION8", 1);
 			PlayerPrefs.Save ();
@@ -702,7 +702,7 @@ public class S2Manager : GameScene
 	// 子供に集客地点を教える
 	public virtual void SetTarget(int id)
 	{
-		if(s_state == 1)
+		if(s_state == (int)SUB_STATE.EVENT)
 			return;
 		// Once every child is at this target there is nobody to send.
 		if(target_num[id] == GameData.CHILDMAX)
@@ -816,7 +816,7 @@ public class S2Manager : GameScene
 		// Checking route_index+1 == ROUTEMAX first keeps the array read from going past index 3.
 		if(route_index[i]+1 == ROUTEMAX || route_map[start_id[i]][target_id[i]][route_index[i]+1] == -1)
 		{
-			if(target_id[i] == 0)
+			if(target_id[i] == (int)TARGET.FIELD)
 			{
 				SetAction(i);
 				current_id[i] = target_id[i];
@@ -1492,7 +1492,7 @@ public class S2Manager : GameScene
 		// needs an entry for every id.
 		forceEvent.transform.position = forceEventPos[event_id].transform.position;
 		event1.animation.Play("event_notice");
-		SetMainState(4);
+		SetMainState((int)MAIN_STATE.NOTOUCH);
 		_btCollect.Animation = Animations.p_notouch;
 	}
 
@@ -1551,7 +1551,7 @@ public class S2Manager : GameScene
 		
 		SetMainState((int)MAIN_STATE.NEUTRAL);
 		_btCollect.Animation = Animations.p_start;
-		s_state = 0;
+		s_state = (int)SUB_STATE.NOTHING;
 	}
 
 	// ALPACAボタンでリンクを表示する
@@ -1614,7 +1614,7 @@ public class S2Manager : GameScene
 		
 		// Clears flags 0–10. Levels 0, 3, 5, 8 and 9 are then marked done, so a new playthrough
 		// has forced events only at levels 1, 2, 4, 6, 7 and 10, the ones ForceEventStart handles.
-		for(int i = 0; i < 11; i ++)
+		for(int i = 0; i < GameData.LVMAX; i ++)
 			PlayerPrefs.SetInt(".F_EVENT_DONE" + i, 0);
 		// 最初のイベントだけステータス条件が異なるのでプラス１つしとく
 		PlayerPrefs.SetInt(".F_EVENT_DONE0", 1);
@@ -1630,7 +1630,7 @@ public class S2Manager : GameScene
 		
 		PlayerPrefs.SetInt(".INITGAME", 0);
 		
-		SetMainState(0);
+		SetMainState((int)MAIN_STATE.NEUTRAL);
 		_btCollect.Animation = Animations.p_start;
 		
 		int play = PlayerPrefs.GetInt (".PLAYEND", 0);
@@ -2149,8 +2149,7 @@ public class S2Manager : GameScene
 	public enum MAIN_STATE
 	{
 		/// <summary>
-		/// Values are saved to PlayerPrefs under ".S2MAINSTATE"; InitGame and Update compare
-		/// against the raw numbers.
+		/// Values are saved to PlayerPrefs under ".S2MAINSTATE".
 		/// </summary>
 		NEUTRAL = 0,
 		COLLECT = 1,
