@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using TARGET = S2Manager.TARGET;
 
-// The rules that the jobs rest on.
+// The rules that the game rests on.
 public class RuleTests
 {
     const string LEVEL_13 = ".INITGAME=1 .SCENARIOLV=7 .OBJECTLV=13 .F_EVENT_ID=5 .F_EVENT_DONE1=1 .F_EVENT_DONE2=1 .F_EVENT_DONE4=1 .F_EVENT_DONE6=1 .F_EVENT_DONE7=1";

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, through the host's scene 2.
-public class JobTests
+// One test for each thing the game does, through the host's scene 2.
+public class GameTests
 {
     const string EVENTS_DONE_TO_7 = ".F_EVENT_ID=5 .F_EVENT_DONE1=1 .F_EVENT_DONE2=1 .F_EVENT_DONE4=1 .F_EVENT_DONE6=1 .F_EVENT_DONE7=1";
 
