@@ -10,7 +10,7 @@ public class MainCamera : MonoBehaviour
 		float WH_RATE = 1.5f;
 		// Height over width, compared with 1.5 for the 2:3 portrait view; a taller screen gets
 		// bars at top and bottom, a wider one at the sides.
-		float rate = (float)(Screen.height) / (float)(Screen.width);
+		float rate = (float)Screen.height / Screen.width;
 		float adjust;
 		
 		float retio;
